@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+
+namespace SpaceTrick
+{
+    /// <summary>
+    /// Summarises a wide square as a grid of counts. Each cell counts the occupied sectors in a
+    /// block of shortRange by shortRange.
+    /// </summary>
+    class LongRangeScan : Command
+    {
+        private int _longScanRange = 5;
+        private int _shortScanRange = 5;
+
+        public LongRangeScan(int longRange, int shortRange)
+            : base()
+        {
+            _longScanRange = longRange;
+            _shortScanRange = shortRange;
+            Names.AddRange(new string[] { "LONG", "LSCAN", "SRS" });
+        }
+
+        public override bool MakeItSo(Galaxy gal, PlayerShip ship, string[] args)
+        {
+            Console.WriteLine("Long Range Scan");
+
+            int[][] result = new int[_longScanRange * 2 + 1][];
+
+            for (int i = 0; i < result.Length; i++)
+            {
+                result[i] = new int[(_longScanRange * 2 + 1)];
+            }
+
+            // With ranges 5 and 5 the square is 51 by 51. Index / 5 maps 0 to 50 onto cells 0 to
+            // 10.
+            int[][] shortScan = gal.GetSquare(ship.Location, _shortScanRange * _longScanRange);
+
+            int x = 0;
+            // The outer index of GetSquare is Y, so the counter named x actually walks rows.
+            foreach (var column in shortScan)
+            {
+                for (int y = 0; y < column.Length; y++)
+                {
+                    if (column[y] > 0)
+                    {
+                        // The count is of occupied sectors; each sector holds a single symbol.
+                        result[x / _shortScanRange][y / _shortScanRange]++;
+                    }
+                }
+                x++;
+            }
+
+            // Rows are printed from highest to lowest, so +Y appears at the top.
+            for (int y = result.Length - 1; y >= 0; y--)
+            {
+                for (int sx = 0; sx < result[y].Length; sx++)
+                {
+                    Console.Write(result[y][sx] > 0 ? result[y][sx].ToString() : " ");
+                    Console.Write(sx == (_longScanRange - 1) ? '|' : ' ');
+                }
+
+                Console.WriteLine();
+
+                if (y == _longScanRange)
+                {
+                    Console.WriteLine(new string('-', _longScanRange * 5 - 1));
+                }
+            }
+
+            Console.WriteLine();
+
+            // A scan never ends the turn.
+            return false;
+        }
+
+    }
+}
