@@ -76,9 +76,9 @@ namespace SpaceTrick
                 _curLoc.X += (_dest.X - _curLoc.X) * r;
                 _curLoc.Y += (_dest.Y - _curLoc.Y) * r;
                 ship.Location = new System.Drawing.Point((int)Math.Round(_curLoc.X), (int)Math.Round(_curLoc.Y));
-                // Cost is distance times Warp squared plus one, truncated; here r * Warp equals
-                // Warp, so a full step costs Warp cubed plus one.
-                ship.Power -= (int)(r * ship.Warp * ship.Warp) + 1;
+                // Cost is distance times Warp squared plus one, truncated; a full step covers
+                // Warp, so it costs Warp cubed plus one.
+                ship.Power -= ship.Warp * ship.Warp * ship.Warp + 1;
                 return true;
             }
             else if ((victim = FindCollision(gal, traveled)) != null)

@@ -27,14 +27,14 @@ namespace SpaceTrick
                 return false;
             }
 
-            // A failed TryParse sets angle to 0, so after a bad first argument the prompt's answer
-            // decides the course.
+            // A failed TryParse sets angle to 0, so it is set back to -1 before the prompt.
             double angle = -1;
             if (args.Length >= 1 && double.TryParse(args[0], out angle))
             {
             }
             else
             {
+                angle = -1;
                 Console.Write("Solo: Torpedo firing angle, Captain? ");
                 string response = Console.ReadLine();
                 double testAngle;
