@@ -70,14 +70,10 @@ namespace SpaceTrick
         {
             while (!GameOver)
             {
-                // Iterates over a copy, because turns remove objects from the list; an object
-                // removed earlier in the round, such as one a torpedo destroyed, takes no turn.
+                // Iterates over a copy, because turns remove objects from the list.
                 foreach (var obj in _objectsInSpace.ToList())
                 {
-                    if (_objectsInSpace.Contains(obj))
-                    {
-                        obj.TakeTurn(this);
-                    }
+                    obj.TakeTurn(this);
                 }
 
                 // Adds exactly 0.1. Decimal keeps this exact, so the whole-hundred check below can

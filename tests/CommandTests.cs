@@ -48,10 +48,10 @@ namespace SpaceTrick.Tests
                 new Klingon() { Location = new Point(100, 103), ScanRange = 8, DisruptorRange = 3, Warp = 2 }
             }, "fire 0");
 
+            // The Klingon acts first and closes to 100 101, where the torpedo meets it.
             Assert.Contains("Solo: Launching torpedo on course 0.0 degrees.", output);
-            Assert.Contains("*** Torpedo hits Klingon at 100 103.", output);
+            Assert.Contains("*** Torpedo hits Klingon at 100 101.", output);
             Assert.Contains("    Klingon DESTROYED.", output);
-            Assert.DoesNotContain("moves to", output);
             Assert.Empty(gal.GetObjsInRange(ship.Location, 999).OfType<Klingon>());
             Assert.Equal(9, ship.Torpedos);
         }

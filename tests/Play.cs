@@ -23,7 +23,8 @@ namespace SpaceTrick.Tests
 
         public static string Game(Galaxy gal, ObjectInSpace[] objs, params string[] lines)
         {
-            gal.Init(objs.ToList());
+            // As in Program, the player's ship comes last, so everything else acts before it.
+            gal.Init(objs.OrderBy(o => o is PlayerShip).ToList());
             var output = new StringWriter();
             var stdout = Console.Out;
             Console.SetOut(output);

@@ -17,8 +17,8 @@ namespace SpaceTrick.Tests
                 new Klingon() { Location = new Point(100, 106), ScanRange = 8, DisruptorRange = 3, Warp = 2 }
             }, "wait");
 
-            Assert.Contains("Waiting...", output);
-            Assert.Contains("*** Klingon at 100 106 moves to 100 104.", output);
+            Assert.Contains("*** Klingon at 100 106 moves to 100 104.\nCommand: Waiting...", output.Replace("\r", ""));
+            Assert.Contains("*** Klingon at 100 104 moves to 100 102.", output);
         }
 
         [Fact]
@@ -38,7 +38,7 @@ namespace SpaceTrick.Tests
             Assert.Contains("*** Klingon at 103 104 moves to 102 102.", output);
             Assert.Contains("*** Klingon at 102 102 fires for 53 damage!", output);
             Assert.DoesNotContain("Klingon at 109 100", output);
-            Assert.Contains("*** It is Stardate 2600.1.  Your ship has run out of power.", output);
+            Assert.Contains("*** It is Stardate 2600.0.  Your ship has run out of power.", output);
             Assert.DoesNotContain("quit?", output);
         }
 
