@@ -31,9 +31,9 @@ namespace SpaceTrick
                 result[i] = new int[(_longScanRange * 2 + 1)];
             }
 
-            // With ranges 5 and 5 the square is 51 by 51. Index / 5 maps 0 to 50 onto cells 0 to
-            // 10.
-            int[][] shortScan = gal.GetSquare(ship.Location, _shortScanRange * _longScanRange);
+            // With ranges 5 and 5 the square is 55 by 55. Index / 5 maps 0 to 54 onto cells 0 to
+            // 10 of five sectors each, with the ship's sector in the middle of cell 5.
+            int[][] shortScan = gal.GetSquare(ship.Location, _shortScanRange * _longScanRange + _shortScanRange / 2);
 
             int x = 0;
             // The outer index of GetSquare is Y, so the counter named x actually walks rows.

@@ -29,7 +29,7 @@ namespace SpaceTrick
             if (!(args.Length >= 2 && int.TryParse(args[0], out x) && int.TryParse(args[1], out y)))
             {
                 Console.Write("Solo: Destination coordinates, Captain? ");
-                var response = Console.ReadLine();
+                var response = Console.ReadLine() ?? string.Empty;
                 var words = response.Split(new[] { ' ', ',' });
                 if (!(words.Length >= 2 && int.TryParse(words[0], out x) && int.TryParse(words[1], out y)))
                 {

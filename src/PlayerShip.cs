@@ -79,8 +79,14 @@ namespace SpaceTrick
                 string commandText;
 
                 Console.Write("Command: ");
-                var response = Console.ReadLine();
-                // An empty line prompts again without using a turn.
+                var response = Console.ReadLine()?.Trim();
+                // The end of input ends the game, as no more commands can come.
+                if (response == null)
+                {
+                    gal.GameOver = true;
+                    break;
+                }
+                // An empty or blank line prompts again without using a turn.
                 if (response.Length == 0)
                 {
                     // do nothing, just prompt again

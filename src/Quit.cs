@@ -16,7 +16,7 @@ namespace SpaceTrick
         public override bool MakeItSo(Galaxy gal, PlayerShip ship, string[] args)
         {
             Console.Write("Do you really want to quit? ");
-            var answer = Console.ReadLine();
+            var answer = Console.ReadLine() ?? string.Empty;
             if (answer.ToUpperInvariant().StartsWith("Y"))
             {
                 Console.WriteLine("OK, then.  Bye!");

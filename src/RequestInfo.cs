@@ -19,11 +19,13 @@ namespace SpaceTrick
             try
             {
                 // Relative to the working directory.
-                var reader = new StreamReader("resources\\helpfile.txt");
-                string line;
-                while ((line = reader.ReadLine()) != null)
+                using (var reader = new StreamReader("resources\\helpfile.txt"))
                 {
-                    Console.WriteLine(line);
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        Console.WriteLine(line);
+                    }
                 }
             }
             catch (Exception)

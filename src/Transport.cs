@@ -27,7 +27,7 @@ namespace SpaceTrick
             else
             {
                 Console.Write("Spotty: Transporter coordinates, Captain? ");
-                string answer = Console.ReadLine();
+                string answer = Console.ReadLine() ?? string.Empty;
                 var parts = answer.Split(' ', ',');
                 if (parts.Length >= 2 && int.TryParse(parts[0], out x) && int.TryParse(parts[1], out y))
                 {

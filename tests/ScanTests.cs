@@ -45,8 +45,8 @@ namespace SpaceTrick.Tests
             var output = Play.Game(gal, new ObjectInSpace[]
             {
                 Play.Ship(gal, 100, 100),
-                new Star() { Location = new Point(104, 104) },
-                new Star() { Location = new Point(75, 75) },
+                new Star() { Location = new Point(102, 98) },
+                new Star() { Location = new Point(73, 73) },
                 new Star() { Location = new Point(125, 125) },
                 new Klingon() { Location = new Point(124, 124) }
             }, "long");
@@ -54,8 +54,8 @@ namespace SpaceTrick.Tests
             Assert.Contains(string.Join("\n", new[]
             {
                 "Long Range Scan",
-                "         |          1 ",
-                "         |        1   ",
+                "         |          2 ",
+                "         |            ",
                 "         |            ",
                 "         |            ",
                 "         |            ",
