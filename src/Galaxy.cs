@@ -47,7 +47,7 @@ namespace SpaceTrick
 
             foreach (var obj in objs)
             {
-                result[(obj.Location.Y - sector.Y + range)][(obj.Location.X - sector.X + range)] = (int)obj.Symbol;
+                result[(obj.Location.Y - sector.Y + range)][(obj.Location.X - sector.X + range)] = obj.Symbol;
             }
 
             return result;
@@ -78,7 +78,7 @@ namespace SpaceTrick
 
                 // Adds exactly 0.1. Decimal keeps this exact, so the whole-hundred check below can
                 // use equality.
-                Stardate += new decimal(1, 0, 0, false, 1);
+                Stardate += 0.1m;
 
                 // Passes only on multiples of 100, which is once every 1000 rounds.
                 if ((int)(Stardate / 100) == Stardate / 100)
@@ -88,7 +88,7 @@ namespace SpaceTrick
                 }
 
                 // From 2600 this ends the game after 4000 rounds.
-                if (Stardate >= 3000)
+                if (Stardate >= _endDate)
                 {
                     Console.WriteLine(string.Format("*** It is now Stardate {0:0.0}.  The nebula has collapsed into a black hole, swallowing your ship.", Stardate));
                     Console.WriteLine("*** Your mission is over.");

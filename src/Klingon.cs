@@ -39,7 +39,7 @@ namespace SpaceTrick
                 {
                     // Scales the offset to a length of Warp and rounds it: an offset of (3,4) at
                     // Warp 2 becomes (1.2,1.6), which rounds to (1,2).
-                    var mult = (double)Warp / (double)realDist;
+                    var mult = Warp / realDist;
                     xDist = (int)Math.Round(xDist * mult);
                     yDist = (int)Math.Round(yDist * mult);
 
@@ -59,7 +59,7 @@ namespace SpaceTrick
                 {
                     // Damage rises as the distance shrinks: DisruptorRange 3 at distance 1 gives
                     // 150, and in the same sector it gives 600.
-                    int damage = (int)((double)DisruptorRange / realDist * 50);
+                    int damage = (int)(DisruptorRange / realDist * 50);
                     Console.WriteLine(string.Format("*** Klingon at {0} {1} fires for {2} damage!", Location.X, Location.Y, damage));
                     target.Power -= damage;
                 }

@@ -76,8 +76,8 @@ namespace SpaceTrick
             // With angle 90 and range 8, the track runs (x+1, y) through (x+8, y).
             for (int i = 0; i < _torpedoRange; i++)
             {
-                xOffset += Math.Sin(angle * _degToRad); ;
-                yOffset += Math.Cos(angle * _degToRad); ;
+                xOffset += Math.Sin(angle * _degToRad);
+                yOffset += Math.Cos(angle * _degToRad);
                 Console.WriteLine(string.Format(" ... ({0:0.0}, {1:0.0})", xOffset, yOffset));
 
                 foreach (var o in target)
