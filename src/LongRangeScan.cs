@@ -35,19 +35,18 @@ namespace SpaceTrick
             // 10 of five sectors each, with the ship's sector in the middle of cell 5.
             int[][] shortScan = gal.GetSquare(ship.Location, _shortScanRange * _longScanRange + _shortScanRange / 2);
 
-            int x = 0;
-            // The outer index of GetSquare is Y, so the counter named x actually walks rows.
-            foreach (var column in shortScan)
+            int row = 0;
+            foreach (var cells in shortScan)
             {
-                for (int y = 0; y < column.Length; y++)
+                for (int col = 0; col < cells.Length; col++)
                 {
-                    if (column[y] > 0)
+                    if (cells[col] > 0)
                     {
                         // The count is of occupied sectors; each sector holds a single symbol.
-                        result[x / _shortScanRange][y / _shortScanRange]++;
+                        result[row / _shortScanRange][col / _shortScanRange]++;
                     }
                 }
-                x++;
+                row++;
             }
 
             // Rows are printed from highest to lowest, so +Y appears at the top.

@@ -59,14 +59,13 @@ namespace SpaceTrick
 
         bool MoveShip(Galaxy gal, PlayerShip ship)
         {
-            // Distance left to the destination, not distance already covered.
-            var traveled = (float)Math.Sqrt(Math.Pow(_dest.X - _curLoc.X, 2) + Math.Pow(_dest.Y - _curLoc.Y, 2));
+            var remaining = (float)Math.Sqrt(Math.Pow(_dest.X - _curLoc.X, 2) + Math.Pow(_dest.Y - _curLoc.Y, 2));
             ObjectInSpace victim;
-            if (traveled > ship.Warp)
+            if (remaining > ship.Warp)
             {
                 // Fraction of the remaining leg covered this turn, e.g. Warp 3 with 12 left gives
                 // 0.25.
-                var r = ship.Warp / traveled;
+                var r = ship.Warp / remaining;
                 if ((victim = FindCollision(gal, ship.Warp)) != null)
                 {
                     Console.WriteLine($"Mr. Speck:  Captain, we are about to collide with a {victim.Name}!");
@@ -81,14 +80,14 @@ namespace SpaceTrick
                 ship.Power -= ship.Warp * ship.Warp * ship.Warp + 1;
                 return true;
             }
-            else if ((victim = FindCollision(gal, traveled)) != null)
+            else if ((victim = FindCollision(gal, remaining)) != null)
             {
                 Console.WriteLine($"Mr. Speck:  Captain, we are about to collide with a {victim.Name}!");
                 Collide(ship, victim);
                 return false;
             }
             ship.Location = _dest;
-            ship.Power -= (int)(traveled * ship.Warp * ship.Warp) + 1;
+            ship.Power -= (int)(remaining * ship.Warp * ship.Warp) + 1;
             Console.WriteLine($"Solo:  Arrived in sector {ship.Location.X} {ship.Location.Y}.");
             Console.WriteLine();
             return false;

@@ -49,8 +49,8 @@ namespace SpaceTrick
 
         public override void TakeTurn(Galaxy gal)
         {
-            bool waitForUser = false;
-            // Power below zero ends the game. Setting waitForUser skips the prompt for this turn.
+            bool turnEnded = false;
+            // Power below zero ends the game. Setting turnEnded skips the prompt for this turn.
             if (this.Power < 0)
             {
                 Console.WriteLine("Spotty:  Captain, I canna give you any more power!  The dilithium crystals are depleted!");
@@ -60,21 +60,21 @@ namespace SpaceTrick
                 Console.WriteLine();
                 _commandInProgress = null;
                 gal.GameOver = true;
-                waitForUser = true;
+                turnEnded = true;
             }
 
             if (_commandInProgress != null)
             {
                 // An ongoing command takes the turn first, and its result decides whether the
                 // player is prompted.
-                waitForUser = _commandInProgress.Continue(gal, this);
+                turnEnded = _commandInProgress.Continue(gal, this);
                 if (_commandInProgress.Ongoing == false)
                 {
                     _commandInProgress = null;
                 }
             }
 
-            while (waitForUser == false)
+            while (turnEnded == false)
             {
                 string commandText;
 
@@ -104,7 +104,7 @@ namespace SpaceTrick
                     {
                         if (command.Names.Any(name => name.StartsWith(commandText)))
                         {
-                            waitForUser = command.MakeItSo(gal, this, parts.Skip(1).ToArray());
+                            turnEnded = command.MakeItSo(gal, this, parts.Skip(1).ToArray());
                             if (command.Ongoing)
                             {
                                 // The command is kept only while it reports Ongoing, so Continue

@@ -67,7 +67,7 @@ namespace SpaceTrick
 
             // Targets are taken from the square around the launch point, so nothing beyond the
             // range in X or Y can be hit.
-            var target = gal.GetObjsInRange(ship.Location, _torpedoRange).Where(o => !(o is PlayerShip));
+            var targets = gal.GetObjsInRange(ship.Location, _torpedoRange).Where(o => !(o is PlayerShip));
 
             Console.WriteLine("*** Torpedo Track");
             bool hit = false;
@@ -80,7 +80,7 @@ namespace SpaceTrick
                 yOffset += Math.Cos(angle * _degToRad);
                 Console.WriteLine(string.Format(" ... ({0:0.0}, {1:0.0})", xOffset, yOffset));
 
-                foreach (var o in target)
+                foreach (var o in targets)
                 {
                     double dist = Math.Sqrt(Math.Pow(o.Location.X - xOffset, 2) + Math.Pow(o.Location.Y - yOffset, 2));
                     // A target counts as hit when the track passes within half a unit of its
